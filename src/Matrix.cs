@@ -242,7 +242,7 @@ namespace Sydaza.Geometry
 
 			if (srcRect.Location == dstRect.Location)
 			{
-				return CreateScaling(scaleX, scaleY);
+				return CreateScaling(scaleX, scaleY, srcRect.Location);
 			}
 
 			var matrix = new Matrix();
@@ -372,7 +372,7 @@ namespace Sydaza.Geometry
 
 			// Example: (0,0),(1,0),(0,1) mapped to (1,1),(3,1),(1,4) fit exactly, giving M11 = 2,
 			// M12 = 0, M21 = 0, M22 = 3, and offsets 1 and 1.
-			return new Matrix(coefficients[0, 0], coefficients[0, 1], coefficients[1, 0], coefficients[1, 1], coefficients[0, 2], coefficients[1, 2]);
+			return new Matrix(coefficients[0, 0], coefficients[1, 0], coefficients[0, 1], coefficients[1, 1], coefficients[0, 2], coefficients[1, 2]);
 		}
 
 		public bool Equals(Matrix other)
@@ -461,7 +461,7 @@ namespace Sydaza.Geometry
 					return new Point(point.X * _m11 + _offsetX, point.Y * _m22 + _offsetY);
 			}
 
-			return new Point(point.X * _m11 + point.Y * _m12 + _offsetX, point.X * _m21 + point.Y * _m22 + _offsetY);
+			return new Point(point.X * _m11 + point.Y * _m21 + _offsetX, point.X * _m12 + point.Y * _m22 + _offsetY);
 		}
 
 		public void Transform(IList<Point> points)
