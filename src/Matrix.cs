@@ -23,7 +23,7 @@ namespace Sydaza.Geometry
 
 		/// <summary>
 		/// Identity is 0, so a default(Matrix) with all-zero fields still reads and transforms as
-		/// the identity through the getters.
+		/// the identity through the getters, and a setter first fills in the identity values.
 		/// </summary>
 		private MatrixType _type;
 		private static readonly Matrix _identity;
@@ -41,6 +41,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_m11 = value;
 				// Unknown is kept exact rather than combined with other flags, because other code
 				// compares _type == MatrixType.Unknown.
@@ -64,6 +65,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_m12 = value;
 				// Off-diagonal terms fall outside every fast path, so the type drops to Unknown
 				// and the full formula is used.
@@ -84,6 +86,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_m21 = value;
 				_type = MatrixType.Unknown;
 			}
@@ -102,6 +105,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_m22 = value;
 				if (_type != MatrixType.Unknown)
 				{
@@ -123,6 +127,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_offsetX = value;
 				if (_type != MatrixType.Unknown)
 				{
@@ -144,6 +149,7 @@ namespace Sydaza.Geometry
 			}
 			set
 			{
+				if (_type == MatrixType.Identity) this = _identity;
 				_offsetY = value;
 				if (_type != MatrixType.Unknown)
 				{
@@ -699,6 +705,7 @@ namespace Sydaza.Geometry
 		///<summary>Смещение</summary>
 		public void Translate(Point offset)
 		{
+			if (_type == MatrixType.Identity) this = _identity;
 			// This branch shifts without adding the flag, so Unknown stays Unknown.
 			if (_type == MatrixType.Unknown)
 			{

@@ -36,6 +36,14 @@ namespace Sydaza.Geometry.Tests
 			Assert.False(m.IsIdentity);
 			Assert.Equal(new Matrix(1, 2, 3, 4, 5, 6), new Matrix(1, 0, 0, 1, 0, 0) * new Matrix(1, 2, 3, 4, 5, 6));
 			Assert.True(new Matrix(1, 0, 0, 1, 0, 0).IsIdentity);
+			var set = new Matrix();
+			set.M11 = 2;
+			set.M21 = 1;
+			AssertNear(new Point(5, 3), set.Transform(new Point(1, 3)));
+			var moved = new Matrix();
+			moved.Translate(new Point(1, 1));
+			moved.M22 = 2;
+			AssertNear(new Point(2, 7), moved.Transform(new Point(1, 3)));
 			Assert.Equal("{M11=1, M12=2, M21=3, M22=4, OffsetX=5, OffsetY=6}", new Matrix(1, 2, 3, 4, 5, 6).ToString());
 		}
 
