@@ -102,9 +102,8 @@ namespace Sydaza.Geometry
 
 		public override int GetHashCode()
 		{
-			var p1 = P1;
 			// XOR is symmetric, so reversed segments share a hash even though they are not equal.
-			return p1.GetHashCode() ^ P2.GetHashCode();
+			return P1.GetHashCode() ^ P2.GetHashCode();
 		}
 
 		public override string ToString()
