@@ -633,31 +633,31 @@ namespace Sydaza.Geometry
 		///<summary>Поворот против часовой стрелки</summary>
 		public void Rotate(double angle)
 		{
-			// The angle is in degrees, and the remainder keeps its sign, so -450 becomes -90. The
-			// constant converts degrees to radians, so 90 becomes π/2.
+			// The angle is in degrees, and the remainder keeps its sign, so -450 becomes -90.
+			// Math.PI / 180.0 converts degrees to radians, so 90 becomes π/2.
 			angle %= 360.0;
-			this = this * CreateRotationRadians(angle * 0.017453292519943295);
+			this = this * CreateRotationRadians(angle * (Math.PI / 180.0));
 		}
 
 		///<summary>Поворот против часовой стрелки (предыдущее значений домножается на данное)</summary>
 		public void RotatePrepend(double angle)
 		{
 			angle %= 360.0;
-			this = CreateRotationRadians(angle * 0.017453292519943295) * this;
+			this = CreateRotationRadians(angle * (Math.PI / 180.0)) * this;
 		}
 
 		///<summary>Поворот на угол вокруг заданной точки</summary>
 		public void RotateAt(double angle, Point center)
 		{
 			angle %= 360.0;
-			this = this * CreateRotationRadians(angle * 0.017453292519943295, center);
+			this = this * CreateRotationRadians(angle * (Math.PI / 180.0), center);
 		}
 
 		///<summary>Поворот на угол вокруг заданной точки</summary>
 		public void RotateAtPrepend(double angle, Point center)
 		{
 			angle %= 360.0;
-			this = CreateRotationRadians(angle * 0.017453292519943295, center) * this;
+			this = CreateRotationRadians(angle * (Math.PI / 180.0), center) * this;
 		}
 
 		///<summary>Масштабирование от центра координат</summary>
@@ -690,7 +690,7 @@ namespace Sydaza.Geometry
 			skewX %= 360.0;
 			skewY %= 360.0;
 
-			this = this * CreateSkewRadians(skewX * 0.017453292519943295, skewY * 0.017453292519943295);
+			this = this * CreateSkewRadians(skewX * (Math.PI / 180.0), skewY * (Math.PI / 180.0));
 		}
 
 		///<summary>Наклон по указанным осям (предыдущее значений домножается на данное)</summary>
@@ -699,7 +699,7 @@ namespace Sydaza.Geometry
 			skewX %= 360.0;
 			skewY %= 360.0;
 
-			this = CreateSkewRadians(skewX * 0.017453292519943295, skewY * 0.017453292519943295) * this;
+			this = CreateSkewRadians(skewX * (Math.PI / 180.0), skewY * (Math.PI / 180.0)) * this;
 		}
 
 		///<summary>Смещение</summary>
