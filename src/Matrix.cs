@@ -296,85 +296,84 @@ namespace Sydaza.Geometry
 
 			//Мощность: 3 и больше
 			//Апроксимация методом наименьших квадратов
-			double a1, b1, sp, sp2, spuu, su, sp2u, spuc, spuuu, suc, sux;
+			double meanXX, meanXY, meanX, meanYDstX, meanYY, meanY, meanYDstY, meanXDstX, meanXDstY, meanDstX, meanDstY;
 
-			// All sums become means below. For source (x,y): a1 = x², b1 = xy, sp = x, spuu = y²,
-			// su = y. For destination (X',Y'): spuc = x·X', sp2 = y·X', suc = X', spuuu = x·Y',
-			// sp2u = y·Y', sux = Y'.
-			a1 = 0.0; b1 = 0.0;
-			sp = 0.0; sp2 = 0.0; spuu = 0.0;
-			su = 0.0; sp2u = 0.0; spuc = 0.0;
-			spuuu = 0.0; suc = 0.0; sux = 0.0;
+			// All sums become means below. In the names, X and Y stand for the source point's x and
+			// y, DstX and DstY for the destination point's X' and Y'.
+			meanXX = 0.0; meanXY = 0.0;
+			meanX = 0.0; meanYDstX = 0.0; meanYY = 0.0;
+			meanY = 0.0; meanYDstY = 0.0; meanXDstX = 0.0;
+			meanXDstY = 0.0; meanDstX = 0.0; meanDstY = 0.0;
 
-			//Рассчет сумматоров Sp,Su и т.д.
+			//Рассчет сумматоров
 			for (int i = 0; i < count; i++)
 			{
 				var srcPoint = srcPoints[i];
 				var dstPoint = dstPoints[i];
 
-				a1 += (srcPoint.X * srcPoint.X);
-				b1 += (srcPoint.X * srcPoint.Y);
-				sp += (srcPoint.X);
-				spuu += (srcPoint.Y * srcPoint.Y);
-				su += (srcPoint.Y);
-				spuc += (srcPoint.X * dstPoint.X);
-				sp2 += (srcPoint.Y * dstPoint.X);
-				suc += (dstPoint.X);
-				spuuu += (srcPoint.X * dstPoint.Y);
-				sp2u += (srcPoint.Y * dstPoint.Y);
-				sux += (dstPoint.Y);
+				meanXX += (srcPoint.X * srcPoint.X);
+				meanXY += (srcPoint.X * srcPoint.Y);
+				meanX += (srcPoint.X);
+				meanYY += (srcPoint.Y * srcPoint.Y);
+				meanY += (srcPoint.Y);
+				meanXDstX += (srcPoint.X * dstPoint.X);
+				meanYDstX += (srcPoint.Y * dstPoint.X);
+				meanDstX += (dstPoint.X);
+				meanXDstY += (srcPoint.X * dstPoint.Y);
+				meanYDstY += (srcPoint.Y * dstPoint.Y);
+				meanDstY += (dstPoint.Y);
 			}
 
-			a1 /= count;
-			b1 /= count;
-			sp /= count;
-			spuu /= count;
-			su /= count;
-			spuc /= count;
-			sp2 /= count;
-			suc /= count;
-			spuuu /= count;
-			sp2u /= count;
-			sux /= count;
+			meanXX /= count;
+			meanXY /= count;
+			meanX /= count;
+			meanYY /= count;
+			meanY /= count;
+			meanXDstX /= count;
+			meanYDstX /= count;
+			meanDstX /= count;
+			meanXDstY /= count;
+			meanYDstY /= count;
+			meanDstY /= count;
 
 			var m = new double[2, 3];
 			// m is the covariance matrix of the source points. Its determinant is zero when all
 			// source points lie on one line, and every division below then yields infinity or NaN.
-			m[0, 0] = a1 - (sp * sp);
-			m[0, 1] = b1 - (sp * su);
-			m[1, 0] = b1 - (sp * su);
-			m[1, 1] = spuu - (su * su);
+			m[0, 0] = meanXX - (meanX * meanX);
+			m[0, 1] = meanXY - (meanX * meanY);
+			m[1, 0] = meanXY - (meanX * meanY);
+			m[1, 1] = meanYY - (meanY * meanY);
 
 			//Первая строчка 3х3 определителя
 			var A3 = (double[,])m.Clone();
 			// This is Cramer's rule: putting the covariances of x and y with X' into column 0
 			// gives c00 in X' = c00·x + c01·y + c02.
-			A3[0, 0] = spuc - (suc * sp); //Строчка 6
-			A3[1, 0] = sp2 - (suc * su); //Строчка 7
+			A3[0, 0] = meanXDstX - (meanDstX * meanX); //Строчка 6
+			A3[1, 0] = meanYDstX - (meanDstX * meanY); //Строчка 7
 			Func<double[,], double> DetOfMatrix = delegate(double[,] arg) { return arg[0, 0] * arg[1, 1] - arg[0, 1] * arg[1, 0]; };
 			var coefficients = new double[2, 3];
 			coefficients[0, 0] = DetOfMatrix(A3) / DetOfMatrix(m);
 
 			A3 = (double[,])m.Clone();
 			// Replacing column 1 instead gives the y coefficient.
-			A3[0, 1] = spuc - suc * sp;
-			A3[1, 1] = sp2 - suc * su;
+			A3[0, 1] = meanXDstX - meanDstX * meanX;
+			A3[1, 1] = meanYDstX - meanDstX * meanY;
 			coefficients[0, 1] = DetOfMatrix(A3) / DetOfMatrix(m);
 			// The offset makes the fit pass through the means.
-			coefficients[0, 2] = suc - coefficients[0, 0] * sp - coefficients[0, 1] * su;
+			coefficients[0, 2] = meanDstX - coefficients[0, 0] * meanX - coefficients[0, 1] * meanY;
 
 			//Вторая строчка 3х3 определителя
 			A3 = (double[,])m.Clone();
-			A3[0, 0] = spuuu - sux * sp; //Строчка 6
-			A3[1, 0] = sp2u - sux * su; //Строчка 7
+			A3[0, 0] = meanXDstY - meanDstY * meanX; //Строчка 6
+			A3[1, 0] = meanYDstY - meanDstY * meanY; //Строчка 7
 			coefficients[1, 0] = DetOfMatrix(A3) / DetOfMatrix(m);
 
 			A3 = (double[,])m.Clone();
-			A3[0, 1] = spuuu - sux * sp; //Строчка 6
-			A3[1, 1] = sp2u - sux * su; //Строчка 7
+			A3[0, 1] = meanXDstY - meanDstY * meanX; //Строчка 6
+			A3[1, 1] = meanYDstY - meanDstY * meanY; //Строчка 7
 
 			coefficients[1, 1] = DetOfMatrix(A3) / DetOfMatrix(m);
-			coefficients[1, 2] = sux - coefficients[1, 0] * sp - coefficients[1, 1] * su;
+			coefficients[1, 2] = meanDstY - coefficients[1, 0] * meanX - coefficients[1, 1] * meanY;
 
 			// Example: (0,0),(1,0),(0,1) mapped to (1,1),(3,1),(1,4) fit exactly, giving M11 = 2,
 			// M12 = 0, M21 = 0, M22 = 3, and offsets 1 and 1.
